@@ -1013,11 +1013,11 @@ namespace Exp2PSS
                     {
                         // kod kreskowy EAN-13
                         myView2.RowFilter = "kk_IdTowar = " + myView.Table.Rows[i]["ob_TowId"].ToString();
-                        for (j = 0; j < myView2.Table.Rows.Count; j++)
+                        for (j = 0; j < myView2.Count; j++)
                         {
-                            if ((!Convert.IsDBNull(myView2.Table.Rows[j]["kk_Kod"])) && (myView2.Table.Rows[j]["kk_Kod"].ToString().Trim().Length > 0))
+                            if ((!Convert.IsDBNull(myView2[j]["kk_Kod"])) && (myView2[j]["kk_Kod"].ToString().Trim().Length > 0))
                             {
-                                sLine += myView2.Table.Rows[j]["kk_Kod"].ToString().Replace(":", "").Trim();
+                                sLine += myView2[j]["kk_Kod"].ToString().Replace(":", "").Trim();
                                 break;
                             }
                         }
