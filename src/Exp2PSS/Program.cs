@@ -27,17 +27,22 @@ namespace Exp2PSS
             using(SqlConnection l_Connection = new SqlConnection(ConfigurationManager.ConnectionStrings["Subiekt"].ConnectionString))
             {
                 l_Connection.Open();
+                Form l_Form;
                 switch(l_Window)
                 {
                     case "sprzedaz":
-                        new frmSprzedaz(l_Connection).ShowDialog();
+                        l_Form = new frmSprzedaz(l_Connection);
                         break;
                     case "cennik":
-                        new frmCennik(l_Connection).ShowDialog();
+                        l_Form = new frmCennik(l_Connection);
                         break;
                     default:
-                        new frmParametry(l_Connection).ShowDialog();
+                        l_Form = new frmParametry(l_Connection);
                         break;
+                }
+                using(l_Form)
+                {
+                    l_Form.ShowDialog();
                 }
             }
             return 0;
