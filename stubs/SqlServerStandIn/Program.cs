@@ -110,10 +110,7 @@ namespace SqlServerStandIn
                             Send(attention.ToArray());
                             break;
                         default:
-                            TokenWriter unknown = new TokenWriter();
-                            unknown.Error(50000, "Stand-in: unsupported TDS message type " + type);
-                            unknown.Done(0xFD, DoneError, 0, 0);
-                            Send(unknown.ToArray());
+                            Send(Failure("Stand-in: unsupported TDS message type " + type, false, 50000));
                             break;
                     }
                 }

@@ -70,9 +70,9 @@ namespace Exp2PSS.Tests
         }
 
         /// <summary>
-        /// Eksportuj with the given documents selected; returns the lines of DOWODY.TXT, sorted
+        /// Eksportuj with the given documents selected; returns the titles of the windows that opened
         /// </summary>
-        string[] Export(params int[] ids)
+        static List<string> ExportCaptions(params int[] ids)
         {
             List<string> captions = null;
             Ui.Run(() =>
@@ -90,7 +90,15 @@ namespace Exp2PSS.Tests
                 }
                 form.Close();
             });
-            Assert.Equal(new[] { "Koniec eksportu danych" }, captions);
+            return captions;
+        }
+
+        /// <summary>
+        /// Eksportuj with the given documents selected; returns the lines of DOWODY.TXT, sorted
+        /// </summary>
+        string[] Export(params int[] ids)
+        {
+            Assert.Equal(new[] { "Koniec eksportu danych" }, ExportCaptions(ids));
             return File.ReadAllLines(Path.Combine(m_Folder, "DOWODY.TXT")).OrderBy(line => line, StringComparer.Ordinal).ToArray();
         }
 
@@ -379,32 +387,17 @@ namespace Exp2PSS.Tests
         [Fact]
         public void ExportWarnsOfMissingParameters()
         {
-            Func<List<string>> export = () =>
-            {
-                List<string> captions = null;
-                Ui.Run(() =>
-                {
-                    frmSprzedaz form = Open();
-                    using (Dialogs dialogs = new Dialogs())
-                    {
-                        Ui.Click(form, "mnEksport");
-                        captions = dialogs.Captions;
-                    }
-                    form.Close();
-                });
-                return captions;
-            };
             string file = Path.Combine(m_Folder, "DOWODY.TXT");
 
             Settings.Folders("", "");
-            Assert.Equal(new[] { "Brak parametru" }, export());
+            Assert.Equal(new[] { "Brak parametru" }, ExportCaptions(1));
             Settings.Folders(Path.Combine(m_Folder, "brak"), "");
-            Assert.Equal(new[] { "Niepoprawny parametr" }, export());
+            Assert.Equal(new[] { "Niepoprawny parametr" }, ExportCaptions(1));
             Assert.False(File.Exists(file));
 
             Settings.Folders(m_Folder, "");
             Db.Parameters(skrot: "");
-            Assert.Equal(new[] { "Brak parametru" }, export());
+            Assert.Equal(new[] { "Brak parametru" }, ExportCaptions(1));
             Assert.Equal("", File.ReadAllText(file));
         }
     }
