@@ -146,6 +146,15 @@ namespace Sirius
             }
         }
 
+        protected override void OnLeave(EventArgs e)
+        {
+            // Mono's DataGrid ends the edit of the current cell on leaving, which fails while the list is empty
+            if (Count > 0)
+            {
+                base.OnLeave(e);
+            }
+        }
+
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);

@@ -34,7 +34,8 @@ namespace Sirius
 
         protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)
         {
-            object value = ((DataRowView)source.List[rowNum]).Row[ListNumber];
+            // Mono's grid may paint a row past the end of a list that has just been narrowed
+            object value = rowNum < source.Count ? ((DataRowView)source.List[rowNum]).Row[ListNumber] : DBNull.Value;
             string text = Convert.IsDBNull(value) ? "" : FormatValue(value);
             g.FillRectangle(backBrush, bounds);
             using (System.Drawing.StringFormat format = new System.Drawing.StringFormat(StringFormatFlags.NoWrap))

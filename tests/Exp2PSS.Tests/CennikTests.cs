@@ -202,6 +202,30 @@ namespace Exp2PSS.Tests
         }
 
         [Fact]
+        public void ListNarrowedByGroupsIsPainted()
+        {
+            Ui.Run(() =>
+            {
+                frmCennik form = Open();
+                ToolStripComboBox grupa = Ui.Field<ToolStripComboBox>(form, "tcmbGrupa");
+                Ui.Field<Sirius.GridView>(form, "myResultGrid").Focus();
+                grupa.Control.Focus();
+                using (new Dialogs(dialog =>
+                {
+                    CheckedListBox list = Ui.Find<CheckedListBox>(dialog, "clbLista");
+                    list.SetItemChecked(list.FindStringExact("Napoje"), true);
+                    Ui.Ok(dialog);
+                }))
+                {
+                    grupa.SelectedIndex = 1;
+                }
+                Application.DoEvents();
+                Assert.Equal(new[] { 1 }, Listed(form));
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void FilterNarrowsTheListAndEmptyFieldsSetNoBound()
         {
             Ui.Run(() =>

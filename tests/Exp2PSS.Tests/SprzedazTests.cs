@@ -298,6 +298,23 @@ namespace Exp2PSS.Tests
         }
 
         [Fact]
+        public void EmptyListLosesTheFocusAndTheNextPeriodIsListed()
+        {
+            Db.Exec("UPDATE dok__Dokument SET dok_Status = 2 WHERE dok_DataWyst = '" + Today + "'");
+            Ui.Run(() =>
+            {
+                frmSprzedaz form = Open();
+                ToolStripComboBox okres = Ui.Field<ToolStripComboBox>(form, "tcmbOkres");
+                Assert.Empty(Listed(form));
+                Grid(form).Focus();
+                okres.Control.Focus();
+                okres.SelectedIndex = 9;
+                Assert.Equal(new[] { 3 }, Listed(form));
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void RowsAreSelectedAllAtOnceOrOneByOne()
         {
             Ui.Run(() =>

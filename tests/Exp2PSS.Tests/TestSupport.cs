@@ -119,16 +119,19 @@ namespace Exp2PSS.Tests
     }
 
     /// <summary>
-    /// Runs the forms on one STA thread, as the program does
+    /// Runs the forms on one STA thread, as the program does; an exception that a window's message
+    /// loop met (one that ends the program) fails the run too
     /// </summary>
     public static class Ui
     {
         static readonly BlockingCollection<Action> s_Work = new BlockingCollection<Action>();
+        static Exception s_LoopError;
 
         static Ui()
         {
             Thread thread = new Thread(() =>
             {
+                Application.ThreadException += (sender, e) => s_LoopError = s_LoopError ?? e.Exception;
                 foreach (Action action in s_Work.GetConsumingEnumerable())
                 {
                     action();
@@ -154,6 +157,8 @@ namespace Exp2PSS.Tests
                     {
                         error = ex;
                     }
+                    error = error ?? s_LoopError;
+                    s_LoopError = null;
                     done.Set();
                 });
                 done.Wait();
