@@ -32,6 +32,17 @@ namespace Exp2PSS
             ControlTools.TextBox_Enter(sender, e);
         }
 
+        /// <summary>
+        /// Pola numerów przyjmują tylko cyfry
+        /// </summary>
+        void TextBoxNumerKeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!char.IsDigit(e.KeyChar) && !char.IsControl(e.KeyChar))
+            {
+                e.Handled = true;
+            }
+        }
+
         private void InitializeComponent()
         {
             this.label1 = new System.Windows.Forms.Label();
@@ -90,6 +101,7 @@ namespace Exp2PSS
             this.txtNumerOd.Size = new System.Drawing.Size(110, 20);
             this.txtNumerOd.TabIndex = 2;
             this.txtNumerOd.Enter += new System.EventHandler(this.TextBoxEnter);
+            this.txtNumerOd.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TextBoxNumerKeyPress);
             //
             // txtNumerDo
             //
@@ -98,6 +110,7 @@ namespace Exp2PSS
             this.txtNumerDo.Size = new System.Drawing.Size(110, 20);
             this.txtNumerDo.TabIndex = 3;
             this.txtNumerDo.Enter += new System.EventHandler(this.TextBoxEnter);
+            this.txtNumerDo.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TextBoxNumerKeyPress);
             //
             // label3
             //

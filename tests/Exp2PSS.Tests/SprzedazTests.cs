@@ -298,6 +298,30 @@ namespace Exp2PSS.Tests
         }
 
         [Fact]
+        public void NumberBoxesOfTheFilterTakeDigitsOnly()
+        {
+            Ui.Run(() =>
+            {
+                frmSprzedaz form = Open();
+                Ui.Field<ToolStripComboBox>(form, "tcmbOkres").SelectedIndex = 9;
+                using (new Dialogs(dialog =>
+                {
+                    foreach (char key in "a2b")
+                    {
+                        Ui.Call(((frmFilter)dialog).txtNumerOd, "WndProc", Message.Create(((frmFilter)dialog).txtNumerOd.Handle, 0x102, (IntPtr)key, IntPtr.Zero));
+                        Ui.Call(((frmFilter)dialog).txtNumerDo, "WndProc", Message.Create(((frmFilter)dialog).txtNumerDo.Handle, 0x102, (IntPtr)(key + 1), IntPtr.Zero));
+                    }
+                    Ui.Ok(dialog);
+                }))
+                {
+                    Ui.Click(form, "mnFilter");
+                }
+                Assert.Equal(new[] { 2, 3 }, Listed(form));
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void EmptyListLosesTheFocusAndTheNextPeriodIsListed()
         {
             Db.Exec("UPDATE dok__Dokument SET dok_Status = 2 WHERE dok_DataWyst = '" + Today + "'");
