@@ -304,13 +304,17 @@ namespace Exp2PSS.Tests
             {
                 frmSprzedaz form = Open();
                 Ui.Field<ToolStripComboBox>(form, "tcmbOkres").SelectedIndex = 9;
+                Action<TextBox, string> type = (box, keys) =>
+                {
+                    foreach (char key in keys)
+                    {
+                        Ui.Call(box, "WndProc", Message.Create(box.Handle, 0x102, (IntPtr)key, IntPtr.Zero));
+                    }
+                };
                 using (new Dialogs(dialog =>
                 {
-                    foreach (char key in "a2b")
-                    {
-                        Ui.Call(((frmFilter)dialog).txtNumerOd, "WndProc", Message.Create(((frmFilter)dialog).txtNumerOd.Handle, 0x102, (IntPtr)key, IntPtr.Zero));
-                        Ui.Call(((frmFilter)dialog).txtNumerDo, "WndProc", Message.Create(((frmFilter)dialog).txtNumerDo.Handle, 0x102, (IntPtr)(key + 1), IntPtr.Zero));
-                    }
+                    type(((frmFilter)dialog).txtNumerOd, "a2b");
+                    type(((frmFilter)dialog).txtNumerDo, "b3c");
                     Ui.Ok(dialog);
                 }))
                 {
