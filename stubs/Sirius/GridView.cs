@@ -23,6 +23,22 @@ namespace Sirius
         }
 
         /// <summary>
+        /// Źródło danych tabeli
+        /// </summary>
+        public new object DataSource
+        {
+            get { return base.DataSource; }
+            set
+            {
+                if (value is DataView)
+                {
+                    ((DataView)value).ListChanged += new System.ComponentModel.ListChangedEventHandler(ViewListChanged);
+                }
+                base.DataSource = value;
+            }
+        }
+
+        /// <summary>
         /// Widok danych, do którego jest przypięta tabela
         /// </summary>
         public DataView dataView
@@ -152,6 +168,16 @@ namespace Sirius
             if (Count > 0)
             {
                 base.OnLeave(e);
+            }
+        }
+
+        void ViewListChanged(object sender, System.ComponentModel.ListChangedEventArgs e)
+        {
+            // Mono's CurrencyManager moves a list that was empty to row 0 before the DataGrid has rebuilt its rows; binding anew, ahead of it, rebuilds them
+            if (sender == dataView && VisibleRowCount == 0 && Count > 0)
+            {
+                base.DataSource = null;
+                base.DataSource = sender;
             }
         }
 

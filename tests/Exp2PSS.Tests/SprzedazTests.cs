@@ -384,6 +384,38 @@ namespace Exp2PSS.Tests
         }
 
         [Fact]
+        public void ListFilteredToNothingIsShownAgainWhenTheFilterIsRemoved()
+        {
+            Ui.Run(() =>
+            {
+                frmSprzedaz form = Open();
+                Sirius.GridView grid = Grid(form);
+                grid.dataView.Sort = "w_Id ASC";
+                using (new Dialogs(dialog =>
+                {
+                    ((frmFilter)dialog).txtKontrahent.Text = "zzz";
+                    Ui.Ok(dialog);
+                }))
+                {
+                    Ui.Click(form, "mnFilter");
+                }
+                Ui.Click(form, "mnDeleteFilter");
+                Assert.Equal(2, grid.VisibleRowCount);
+
+                System.Drawing.Rectangle cell = grid.GetCellBounds(1, 0);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+                Ui.Call(grid, "OnMouseDown", click);
+                Ui.Call(grid, "OnMouseClick", click);
+                using (new Dialogs())
+                {
+                    Ui.Click(form, "mnEksport");
+                }
+                form.Close();
+            });
+            Assert.Equal(new[] { "FS 1/2026" }, File.ReadAllLines(Path.Combine(m_Folder, "DOWODY.TXT")).Select(line => line.Split(':')[11]).Distinct());
+        }
+
+        [Fact]
         public void ListIsSortedByTheMenuChoiceOrByAHeaderClick()
         {
             Ui.Run(() =>
