@@ -70,6 +70,17 @@ namespace Exp2PSS.Tests
         }
 
         /// <summary>
+        /// A click in the middle of the check box of the given row, as the mouse gives it
+        /// </summary>
+        static void ClickTheBox(Sirius.GridView grid, int row)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellBounds(row, 0);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            Ui.Call(grid, "OnMouseDown", click);
+            Ui.Call(grid, "OnMouseClick", click);
+        }
+
+        /// <summary>
         /// Eksportuj with the given documents selected; returns the titles of the windows that opened
         /// </summary>
         static List<string> ExportCaptions(params int[] ids)
@@ -362,10 +373,7 @@ namespace Exp2PSS.Tests
                 Assert.Equal("01", selected());
                 Ui.Call(form, "MyResultGridKeyDown", grid, new KeyEventArgs(Keys.Space));
                 Assert.Equal("00", selected());
-                System.Drawing.Rectangle cell = grid.GetCellBounds(0, 0);
-                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
-                Ui.Call(grid, "OnMouseDown", click);
-                Ui.Call(grid, "OnMouseClick", click);
+                ClickTheBox(grid, 0);
                 Assert.Equal("10", selected());
                 Ui.Click(form, "mnOdznaczWszystkie");
 
@@ -402,10 +410,7 @@ namespace Exp2PSS.Tests
                 Ui.Click(form, "mnDeleteFilter");
                 Assert.Equal(2, grid.VisibleRowCount);
 
-                System.Drawing.Rectangle cell = grid.GetCellBounds(1, 0);
-                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
-                Ui.Call(grid, "OnMouseDown", click);
-                Ui.Call(grid, "OnMouseClick", click);
+                ClickTheBox(grid, 1);
                 using (new Dialogs())
                 {
                     Ui.Click(form, "mnEksport");
