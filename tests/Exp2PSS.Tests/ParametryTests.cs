@@ -60,5 +60,28 @@ namespace Exp2PSS.Tests
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM adr__Ewid WHERE adr_Symbol = 'Exp2PSS'"));
             Assert.Equal("SKLEP 8|-1", Db.Scalar("SELECT CONCAT_WS('|', adr_Nazwa, adr_Id) FROM adr__Ewid WHERE adr_Symbol = 'Exp2PSS'"));
         }
+
+        [Fact]
+        public void CancelInTheFolderBrowserKeepsTheFolders()
+        {
+            Db.Reset();
+            Settings.Folders("/tmp/dowody", "/tmp/oferta");
+            Ui.Run(() =>
+            {
+                frmParametry form = Open();
+                foreach (string button in new[] { "btnKatalog", "btnKatalogCennik" })
+                {
+                    using (new Dialogs())
+                    {
+                        Ui.Field<Button>(form, button).PerformClick();
+                    }
+                }
+                Ui.Field<Button>(form, "cmdOK").PerformClick();
+                form.Close();
+            });
+
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(DataInterface.AppRegistryPath + "\\Parametry");
+            Assert.Equal(new object[] { "/tmp/dowody", "/tmp/oferta" }, new[] { key.GetValue("Folder"), key.GetValue("FolderCennik") });
+        }
     }
 }

@@ -73,6 +73,7 @@ namespace Exp2PSS
                 txtKatalog.Text = l_Value.ToString();
                 l_Value = l_Key.GetValue("FolderCennik", "");
                 txtKatalogCennik.Text = l_Value.ToString();
+                l_Key.Close();
             }
             // wyznaczenie listy nazw pól parametrów kontrahenta
 
@@ -263,6 +264,7 @@ namespace Exp2PSS
             {
                 l_Key.SetValue("Folder", txtKatalog.Text);
                 l_Key.SetValue("FolderCennik", txtKatalogCennik.Text);
+                l_Key.Close();
             }
 
             using(l_SqlCommand = new SqlCommand())
@@ -329,16 +331,20 @@ namespace Exp2PSS
         void BtnKatalogClick(object sender, EventArgs e)
         {
             myFolderBrowser.Description = "Wskaż miejsce zapisu pliku DOWODY.TXT";
-            myFolderBrowser.ShowDialog(this);
-            txtKatalog.Text = myFolderBrowser.SelectedPath;
+            if(myFolderBrowser.ShowDialog(this) == DialogResult.OK)
+            {
+                txtKatalog.Text = myFolderBrowser.SelectedPath;
+            }
         }
 
 
         void BtnKatalogCennikClick(object sender, EventArgs e)
         {
             myFolderBrowser.Description = "Wskaż miejsce zapisu pliku OFERTA.TXT";
-            myFolderBrowser.ShowDialog(this);
-            txtKatalogCennik.Text = myFolderBrowser.SelectedPath;
+            if(myFolderBrowser.ShowDialog(this) == DialogResult.OK)
+            {
+                txtKatalogCennik.Text = myFolderBrowser.SelectedPath;
+            }
         }
 
 
