@@ -147,6 +147,7 @@ namespace Exp2PSS
                         Top = n;
                     }
                     FrmCennikResizeEnd(null, null);
+                    myRegistryKey.Close();
                 }
             }
             catch (Exception ex) { throw ex; }
@@ -194,6 +195,7 @@ namespace Exp2PSS
             if (isSelect == false) return;
             myRegistryKey = Registry.CurrentUser.CreateSubKey(DataInterface.AppRegistryPath + "\\Parametry");
             if (myRegistryKey != null) strPath = myRegistryKey.GetValue("FolderCennik", "").ToString();
+            if (myRegistryKey != null) myRegistryKey.Close();
             if (strPath.Length == 0)
             {
                 MessageBox.Show(this, "Nie ustawiono w parametrach zestawienia katalogu, w którym należy stworzyć plik OFERTA.TXT", "Brak parametru",
@@ -208,7 +210,10 @@ namespace Exp2PSS
             }
             if (strPath.Substring(strPath.Length - 1) != "\\") strPath += "\\";
             strPath += "OFERTA.TXT";
-            FileStream fs = new FileStream(strPath, FileMode.Create, FileAccess.Write);
+            FileStream fs = null;
+            try { fs = new FileStream(strPath, FileMode.Create, FileAccess.Write); }
+            catch (IOException) { }
+            catch (UnauthorizedAccessException) { }
             if (fs == null)
             {
                 MessageBox.Show(this, "Nie można stworzyć pliku OFERTA.TXT", "Brak pliku", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -603,6 +608,7 @@ namespace Exp2PSS
             ts.GridColumnStyles.Add(col);
             n = (int)(Font.GetHeight() * 1.25) * gv.RowLines;
             int.TryParse(myRegistryKey.GetValue("RowHeight", n).ToString(), out n);
+            myRegistryKey.Close();
             gv.RowHeight = n;
             gv.TableStyles.Clear();
             ts.AllowSorting = false;
@@ -818,11 +824,13 @@ namespace Exp2PSS
                         myRegistryKey.SetValue("Width", Width);
                         myRegistryKey.SetValue("Height", Height);
                     }
+                    myRegistryKey.Close();
                 }
             }
             myRegistryKey = Registry.CurrentUser.OpenSubKey(strPath, true);
             if (myRegistryKey == null) myRegistryKey = Registry.CurrentUser.CreateSubKey(strPath);
             if (myRegistryKey != null) myRegistryKey.SetValue("RowHeight", myResultGrid.RowHeight);
+            if (myRegistryKey != null) myRegistryKey.Close();
         }
         protected override void Dispose(bool disposing)
         {

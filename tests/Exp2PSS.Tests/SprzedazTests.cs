@@ -206,7 +206,7 @@ namespace Exp2PSS.Tests
                 string[] expected =
                 {
                     Label(today, today),
-                    Label(today.AddDays(-(int)today.DayOfWeek), today.AddDays(7 - (int)today.DayOfWeek)),
+                    Label(today.AddDays(-(int)today.DayOfWeek), today.AddDays(6 - (int)today.DayOfWeek)),
                     Label(new DateTime(today.Year, today.Month, 1), new DateTime(today.Year, today.Month, DateTime.DaysInMonth(today.Year, today.Month))),
                     Label(quarter, quarter.AddMonths(3).AddDays(-1)),
                     Label(new DateTime(today.Year, 1, 1), new DateTime(today.Year, 12, 31)),
@@ -326,6 +326,17 @@ namespace Exp2PSS.Tests
                 {
                     type(((frmFilter)dialog).txtNumerOd, "a2b");
                     type(((frmFilter)dialog).txtNumerDo, "b3c");
+                    Ui.Ok(dialog);
+                }))
+                {
+                    Ui.Click(form, "mnFilter");
+                }
+                Assert.Equal(new[] { 2, 3 }, Listed(form));
+
+                // a paste gets past the keys: a bound that is no number is left out
+                using (new Dialogs(dialog =>
+                {
+                    ((frmFilter)dialog).txtNumerDo.Text = "3a";
                     Ui.Ok(dialog);
                 }))
                 {
@@ -480,7 +491,7 @@ namespace Exp2PSS.Tests
             Settings.Folders(m_Folder, "");
             Db.Parameters(skrot: "");
             Assert.Equal(new[] { "Brak parametru" }, ExportCaptions(1));
-            Assert.Equal("", File.ReadAllText(file));
+            Assert.False(File.Exists(file));
         }
     }
 }

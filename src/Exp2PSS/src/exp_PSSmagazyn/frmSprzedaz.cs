@@ -572,6 +572,7 @@ namespace Exp2PSS
                         this.Top = iValue;
                     }
                     this.FrmSprzedazResizeEnd(null, null);
+                    key.Close();
                 }
             }
             catch (Exception ex)
@@ -615,6 +616,7 @@ namespace Exp2PSS
             DateTime dtValue;
             frmOkres frm;
             int iSelected = 0;
+            int iSortedColumn = this.myResultGrid.SortedColumn - 1;
 
             if (this.m_bLoadForm)
             {
@@ -639,7 +641,7 @@ namespace Exp2PSS
                     dtValue = System.DateTime.Today;
                     this.m_dtDateFrom = dtValue.AddDays(-1 * Convert.ToInt32(System.DateTime.Today.DayOfWeek));
                     dtValue = System.DateTime.Today;
-                    this.m_dtDateTo = dtValue.AddDays(7 - Convert.ToInt32(System.DateTime.Today.DayOfWeek));
+                    this.m_dtDateTo = dtValue.AddDays(6 - Convert.ToInt32(System.DateTime.Today.DayOfWeek));
                     break;
                 case 2: // bieżący miesiąc
                     dtValue = System.DateTime.Today;
@@ -738,7 +740,7 @@ namespace Exp2PSS
 
             this.GetData();
             this.DoFilter();
-            this.SortList(this.mnUporzadkuj.DropDownItems[this.myResultGrid.SortedColumn - 1], null);
+            this.SortList(this.mnUporzadkuj.DropDownItems[iSortedColumn], null);
 
             this.m_iLastSelected = this.tcmbOkres.ComboBox.SelectedIndex;
             this.SetLabelValue();
@@ -824,6 +826,7 @@ namespace Exp2PSS
             if (key != null)
             {
                 sFolder = key.GetValue("Folder", "").ToString();
+                key.Close();
             }
             if (sFolder.Length == 0)
             {
@@ -840,19 +843,6 @@ namespace Exp2PSS
                 sFolder = sFolder + "\\";
             }
             sFolder = sFolder + "DOWODY.TXT";
-            myFile = new FileStream(sFolder, FileMode.Create, FileAccess.Write);
-            if (myFile == null)
-            {
-                MessageBox.Show(this, "Nie można stworzyć pliku DOWODY.TXT", "Brak pliku", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
-            sw = new StreamWriter(myFile);
-
-            // Przetwarzanie danych
-            this.Cursor = Cursors.WaitCursor;
-            this.m_bProcessing = true;
-            this.lWait.Visible = true;
-            this.Refresh();
 
             using (myCom = new System.Data.SqlClient.SqlCommand())
             {
@@ -873,7 +863,10 @@ namespace Exp2PSS
                         sSkrotFirmy = sSkrotFirmy.Trim();
                     }
                     int.TryParse(myDataReader.GetValue(1).ToString(), out iValue5);
-                    int.TryParse(myDataReader.GetValue(2).ToString(), out iValue6);
+                    if (!int.TryParse(myDataReader.GetValue(2).ToString(), out iValue6))
+                    {
+                        iValue6 = 1;
+                    }
                     int.TryParse(myDataReader.GetValue(3).ToString(), out iValue);
                     int.TryParse(myDataReader.GetValue(4).ToString(), out iValue2);
                     int.TryParse(myDataReader.GetValue(5).ToString(), out iValue3);
@@ -883,7 +876,6 @@ namespace Exp2PSS
             }
             if (sSkrotFirmy.Length == 0)
             {
-                sw.Close();
                 this.m_bProcessing = false;
                 this.lWait.Visible = false;
                 Cursor = currentCursor;
@@ -891,6 +883,31 @@ namespace Exp2PSS
                 MessageBox.Show(this, "Nie ustawiono w parametrach zestawienia skrótu firmy.", "Brak parametru", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
+
+            try
+            {
+                myFile = new FileStream(sFolder, FileMode.Create, FileAccess.Write);
+            }
+            catch (IOException)
+            {
+                myFile = null;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                myFile = null;
+            }
+            if (myFile == null)
+            {
+                MessageBox.Show(this, "Nie można stworzyć pliku DOWODY.TXT", "Brak pliku", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            sw = new StreamWriter(myFile);
+
+            // Przetwarzanie danych
+            this.Cursor = Cursors.WaitCursor;
+            this.m_bProcessing = true;
+            this.lWait.Visible = true;
+            this.Refresh();
 
             sSql = "SELECT dok_DataWyst, tw_PodstKodKresk, tw_PKWiU, tw_Nazwa, tw_Rodzaj, ob_CenaMag, ob_CenaNetto, ob_CenaBrutto, ob_WartNetto, ob_WartBrutto, ob_Jm, ob_Ilosc, dok_NrPelny, kh_Symbol, tw_SWW, vat_Symbol, ob_TowId, dok_Id, ";
             sSql = sSql + "kh_Pole1, kh_Pole2, kh_Pole3, kh_Pole4, kh_Pole5, kh_Pole6, kh_Pole7, kh_Pole8";
@@ -1547,6 +1564,7 @@ namespace Exp2PSS
 
             i = (int)(this.Font.GetHeight() * 1.25) * gv.RowLines;
             int.TryParse(key.GetValue("RowHeight", i).ToString(), out i);
+            key.Close();
             gv.RowHeight = i;
 
             gv.TableStyles.Clear();
@@ -1574,6 +1592,7 @@ namespace Exp2PSS
         {
             string sFilter;
             double dValue = 0;
+            int iNumber = 0;
 
             sFilter = "(w_Id <> -1)";
 
@@ -1587,13 +1606,13 @@ namespace Exp2PSS
                 {
                     sFilter = sFilter + " AND (w_Data <= '" + this.m_Filter.dtpDataDo.Value.ToShortDateString() + "')";
                 }
-                if (this.m_Filter.txtNumerOd.Text.Trim().Length > 0)
+                if ((this.m_Filter.txtNumerOd.Text.Trim().Length > 0) && (int.TryParse(this.m_Filter.txtNumerOd.Text.Trim(), out iNumber)))
                 {
-                    sFilter = sFilter + " AND (w_Nr >= " + this.m_Filter.txtNumerOd.Text.Trim() + ")";
+                    sFilter = sFilter + " AND (w_Nr >= " + iNumber.ToString() + ")";
                 }
-                if (this.m_Filter.txtNumerDo.Text.Trim().Length > 0)
+                if ((this.m_Filter.txtNumerDo.Text.Trim().Length > 0) && (int.TryParse(this.m_Filter.txtNumerDo.Text.Trim(), out iNumber)))
                 {
-                    sFilter = sFilter + " AND (w_Nr <= " + this.m_Filter.txtNumerDo.Text.Trim() + ")";
+                    sFilter = sFilter + " AND (w_Nr <= " + iNumber.ToString() + ")";
                 }
                 if (this.m_Filter.txtKontrahent.Text.Trim().Length > 0)
                 {
@@ -1818,6 +1837,7 @@ namespace Exp2PSS
                         key.SetValue("Width", this.Width);
                         key.SetValue("Height", this.Height);
                     }
+                    key.Close();
                 }
             }
             key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath, true);
@@ -1828,6 +1848,7 @@ namespace Exp2PSS
             if (key != null)
             {
                 key.SetValue("RowHeight", this.myResultGrid.RowHeight);
+                key.Close();
             }
         }
     }
