@@ -770,9 +770,9 @@ namespace Exp2PSS
         {
             System.Data.SqlClient.SqlCommand myCom = null;
             System.Data.DataView myView = null;
-            System.Data.DataView myView2 = null; // EAN
-            System.Data.DataView myView3 = null; // Stan towaru
-            System.Data.DataView myView4 = null; // Parametry kontrahenta
+            System.Data.DataView myCodeView = null; // EAN
+            System.Data.DataView myStockView = null; // Stan towaru
+            System.Data.DataView myParamView = null; // Parametry kontrahenta
             System.Data.SqlClient.SqlDataReader myDataReader = null;
             Microsoft.Win32.RegistryKey key = null;
             System.Windows.Forms.Cursor currentCursor = Cursor;
@@ -783,16 +783,16 @@ namespace Exp2PSS
             string sLine = "";
             string sTemp = "";
             double dValue = 0.0;
-            double dValue2 = 0.0;
+            double dIlosc = 0.0;
             int i = 0;
             int j = 0;
-            int iValue = 1;
-            int iValue2 = 0;
-            int iValue3 = 0;
-            int iValue4 = 0;
-            int iValue5 = 0;
-            int iValue6 = 1;
-            int iValue7 = 0;
+            int iTypCeny = 1;
+            int iSymbolOdbiorcy = 0;
+            int iTowaryNieaktywne = 0;
+            int iTowaryZerowe = 0;
+            int iKodKreskowy = 0;
+            int iPrefix = 1;
+            int iRodzaj = 0;
             int iNumber = 0;
             bool bSelected = false;
             FileStream myFile;
@@ -862,15 +862,15 @@ namespace Exp2PSS
                         }
                         sSkrotFirmy = sSkrotFirmy.Trim();
                     }
-                    int.TryParse(myDataReader.GetValue(1).ToString(), out iValue5);
-                    if (!int.TryParse(myDataReader.GetValue(2).ToString(), out iValue6))
+                    int.TryParse(myDataReader.GetValue(1).ToString(), out iKodKreskowy);
+                    if (!int.TryParse(myDataReader.GetValue(2).ToString(), out iPrefix))
                     {
-                        iValue6 = 1;
+                        iPrefix = 1;
                     }
-                    int.TryParse(myDataReader.GetValue(3).ToString(), out iValue);
-                    int.TryParse(myDataReader.GetValue(4).ToString(), out iValue2);
-                    int.TryParse(myDataReader.GetValue(5).ToString(), out iValue3);
-                    int.TryParse(myDataReader.GetValue(6).ToString(), out iValue4);
+                    int.TryParse(myDataReader.GetValue(3).ToString(), out iTypCeny);
+                    int.TryParse(myDataReader.GetValue(4).ToString(), out iSymbolOdbiorcy);
+                    int.TryParse(myDataReader.GetValue(5).ToString(), out iTowaryNieaktywne);
+                    int.TryParse(myDataReader.GetValue(6).ToString(), out iTowaryZerowe);
                 }
                 myDataReader.Close();
             }
@@ -958,30 +958,30 @@ namespace Exp2PSS
             sSql = sSql + " AND (tw_Rodzaj <> 2)"; // nie pobieramy usług
             sSql = sSql + " AND (tw_Usuniety = 0)";
 
-            if (iValue3 == 1)
+            if (iTowaryNieaktywne == 1)
             { // nie pobieramy towarów, którzy są zablokowani na liście towarów
                 sSql = sSql + " AND (tw_Zablokowany = 0)";
             }
 
             myView = DataInterface.GetDataView(this.m_Connection, sSql, new string[] { "dok_DataWyst", "tw_PodstKodKresk", "tw_PKWiU", "tw_Nazwa", "tw_Rodzaj", "ob_CenaMag", "ob_CenaNetto", "ob_CenaBrutto", "ob_WartNetto", "ob_WartBrutto", "ob_Jm", "ob_Ilosc", "dok_NrPelny", "kh_Symbol", "tw_SWW", "vat_Symbol", "ob_TowId", "dok_Id", "kh_Pole1", "kh_Pole2", "kh_Pole3", "kh_Pole4", "kh_Pole5", "kh_Pole6", "kh_Pole7", "kh_Pole8" });
-            if (iValue5 == 2)
+            if (iKodKreskowy == 2)
             {
                 // Odczytanie kodu EAN towarów
                 sSql = "SELECT kk_IdTowar, kk_Kod FROM tw_KodKreskowy";
                 sSql = sSql + " ORDER BY kk_Id ASC";
-                myView2 = DataInterface.GetDataView(this.m_Connection, sSql, new string[] { "kk_IdTowar", "kk_Kod" });
+                myCodeView = DataInterface.GetDataView(this.m_Connection, sSql, new string[] { "kk_IdTowar", "kk_Kod" });
             }
-            if (iValue4 == 1)
+            if (iTowaryZerowe == 1)
             {
                 // Odczytanie stanu towaru
                 sSql = "SELECT st_TowId, SUM(st_Stan) AS w_Stan FROM tw_Stan";
                 sSql = sSql + " GROUP BY st_TowId";
                 sSql = sSql + " HAVING SUM(st_Stan) > 0";
-                myView3 = DataInterface.GetDataView(this.m_Connection, sSql, new string[] { "st_TowId", "w_Stan" });
+                myStockView = DataInterface.GetDataView(this.m_Connection, sSql, new string[] { "st_TowId", "w_Stan" });
             }
             // Odczytanie parametrów kontrahenta
             sSql = "SELECT khp_Nazwa1, khp_Nazwa2, khp_Nazwa3, khp_Nazwa4, khp_Nazwa5, khp_Nazwa6, khp_Nazwa7, khp_Nazwa8 FROM " + DataInterface.KhParametrTable;
-            myView4 = DataInterface.GetDataView(this.m_Connection, sSql, new string[] { "khp_Nazwa1", "khp_Nazwa2", "khp_Nazwa3", "khp_Nazwa4", "khp_Nazwa5", "khp_Nazwa6", "khp_Nazwa7", "khp_Nazwa8" });
+            myParamView = DataInterface.GetDataView(this.m_Connection, sSql, new string[] { "khp_Nazwa1", "khp_Nazwa2", "khp_Nazwa3", "khp_Nazwa4", "khp_Nazwa5", "khp_Nazwa6", "khp_Nazwa7", "khp_Nazwa8" });
 
             // zapisywanie danych do pliku
             this.myProgressBar.Minimum = 0;
@@ -1010,10 +1010,10 @@ namespace Exp2PSS
                 }
                 if (bSelected)
                 {
-                    if (iValue4 == 1)
+                    if (iTowaryZerowe == 1)
                     { // pobierany towar, którego stan jest > 0
-                        myView3.RowFilter = "st_TowId = " + myView.Table.Rows[i]["ob_TowId"].ToString();
-                        if (myView3.Count == 0)
+                        myStockView.RowFilter = "st_TowId = " + myView.Table.Rows[i]["ob_TowId"].ToString();
+                        if (myStockView.Count == 0)
                         {
                             continue;
                         }
@@ -1026,15 +1026,15 @@ namespace Exp2PSS
                     sLine += Convert.ToDateTime(myView.Table.Rows[i]["dok_DataWyst"].ToString()).ToString("yyyyMMdd");
                     sLine += ":";
 
-                    if (iValue5 == 2)
+                    if (iKodKreskowy == 2)
                     {
                         // kod kreskowy EAN-13
-                        myView2.RowFilter = "kk_IdTowar = " + myView.Table.Rows[i]["ob_TowId"].ToString();
-                        for (j = 0; j < myView2.Count; j++)
+                        myCodeView.RowFilter = "kk_IdTowar = " + myView.Table.Rows[i]["ob_TowId"].ToString();
+                        for (j = 0; j < myCodeView.Count; j++)
                         {
-                            if ((!Convert.IsDBNull(myView2[j]["kk_Kod"])) && (myView2[j]["kk_Kod"].ToString().Trim().Length > 0))
+                            if ((!Convert.IsDBNull(myCodeView[j]["kk_Kod"])) && (myCodeView[j]["kk_Kod"].ToString().Trim().Length > 0))
                             {
-                                sLine += myView2[j]["kk_Kod"].ToString().Replace(":", "").Trim();
+                                sLine += myCodeView[j]["kk_Kod"].ToString().Replace(":", "").Trim();
                                 break;
                             }
                         }
@@ -1055,9 +1055,9 @@ namespace Exp2PSS
                     sLine += ":";
 
                     // rodzaj towaru: O - obcy, T - własny
-                    iValue7 = 0;
-                    int.TryParse(myView.Table.Rows[i]["tw_Rodzaj"].ToString(), out iValue7);
-                    if (iValue7 == 4)
+                    iRodzaj = 0;
+                    int.TryParse(myView.Table.Rows[i]["tw_Rodzaj"].ToString(), out iRodzaj);
+                    if (iRodzaj == 4)
                     {
                         sLine += "O";
                     }
@@ -1068,8 +1068,8 @@ namespace Exp2PSS
                     sLine += ":";
 
                     // cena
-                    dValue = dValue2 = 0.0;
-                    switch (iValue)
+                    dValue = dIlosc = 0.0;
+                    switch (iTypCeny)
                     {
                         case 1: // cena netto
                             double.TryParse(myView.Table.Rows[i]["ob_CenaNetto"].ToString(), out dValue);
@@ -1077,10 +1077,10 @@ namespace Exp2PSS
                             break;
                         case 2: // cena sprzedaży bez VAT
                             double.TryParse(myView.Table.Rows[i]["ob_WartNetto"].ToString(), out dValue);
-                            double.TryParse(myView.Table.Rows[i]["ob_Ilosc"].ToString(), out dValue2);
-                            if (dValue2 != 0)
+                            double.TryParse(myView.Table.Rows[i]["ob_Ilosc"].ToString(), out dIlosc);
+                            if (dIlosc != 0)
                             {
-                                dValue = dValue / dValue2;
+                                dValue = dValue / dIlosc;
                             }
                             else
                             {
@@ -1095,10 +1095,10 @@ namespace Exp2PSS
                             break;
                         case 4: // cena sprzedaży z VAT
                             double.TryParse(myView.Table.Rows[i]["ob_WartBrutto"].ToString(), out dValue);
-                            double.TryParse(myView.Table.Rows[i]["ob_Ilosc"].ToString(), out dValue2);
-                            if (dValue2 != 0)
+                            double.TryParse(myView.Table.Rows[i]["ob_Ilosc"].ToString(), out dIlosc);
+                            if (dIlosc != 0)
                             {
-                                dValue = dValue / dValue2;
+                                dValue = dValue / dIlosc;
                             }
                             else
                             {
@@ -1144,7 +1144,7 @@ namespace Exp2PSS
 
                     // numer faktury
                     sTemp = myView.Table.Rows[i]["dok_NrPelny"].ToString().Replace(":", "").Trim();
-                    if (iValue6 == 0)
+                    if (iPrefix == 0)
                     { // usunięcie symbolu dokumentu
                         j = sTemp.IndexOf(' ');
                         if ((j >= 0) && (sTemp.Length > j + 1))
@@ -1172,13 +1172,13 @@ namespace Exp2PSS
                     sLine += ":";
 
                     // skrót kontrahenta
-                    switch (iValue2)
+                    switch (iSymbolOdbiorcy)
                     {
                         case 0: // 0 - skrót kontrahenta
                             sLine += myView.Table.Rows[i]["kh_Symbol"].ToString().Replace(":", "").Trim();
                             break;
                         case 1: // 1 - kontrahent pole 1
-                            if ((myView4.Count > 0) && (myView4[0]["khp_Nazwa1"].ToString().Length > 0))
+                            if ((myParamView.Count > 0) && (myParamView[0]["khp_Nazwa1"].ToString().Length > 0))
                             {
                                 sLine += myView.Table.Rows[i]["kh_Pole1"].ToString().Replace(":", "").Trim();
                             }
@@ -1188,7 +1188,7 @@ namespace Exp2PSS
                             }
                             break;
                         case 2: // 2 - kontrahent pole 2
-                            if ((myView4.Count > 0) && (myView4[0]["khp_Nazwa2"].ToString().Length > 0))
+                            if ((myParamView.Count > 0) && (myParamView[0]["khp_Nazwa2"].ToString().Length > 0))
                             {
                                 sLine += myView.Table.Rows[i]["kh_Pole2"].ToString().Replace(":", "").Trim();
                             }
@@ -1198,7 +1198,7 @@ namespace Exp2PSS
                             }
                             break;
                         case 3: // 3 - kontrahent pole 3
-                            if ((myView4.Count > 0) && (myView4[0]["khp_Nazwa3"].ToString().Length > 0))
+                            if ((myParamView.Count > 0) && (myParamView[0]["khp_Nazwa3"].ToString().Length > 0))
                             {
                                 sLine += myView.Table.Rows[i]["kh_Pole3"].ToString().Replace(":", "").Trim();
                             }
@@ -1208,7 +1208,7 @@ namespace Exp2PSS
                             }
                             break;
                         case 4: // 4 - kontrahent pole 4
-                            if ((myView4.Count > 0) && (myView4[0]["khp_Nazwa4"].ToString().Length > 0))
+                            if ((myParamView.Count > 0) && (myParamView[0]["khp_Nazwa4"].ToString().Length > 0))
                             {
                                 sLine += myView.Table.Rows[i]["kh_Pole4"].ToString().Replace(":", "").Trim();
                             }
@@ -1218,7 +1218,7 @@ namespace Exp2PSS
                             }
                             break;
                         case 5: // 5 - kontrahent pole 5
-                            if ((myView4.Count > 0) && (myView4[0]["khp_Nazwa5"].ToString().Length > 0))
+                            if ((myParamView.Count > 0) && (myParamView[0]["khp_Nazwa5"].ToString().Length > 0))
                             {
                                 sLine += myView.Table.Rows[i]["kh_Pole5"].ToString().Replace(":", "").Trim();
                             }
@@ -1228,7 +1228,7 @@ namespace Exp2PSS
                             }
                             break;
                         case 6: // 6 - kontrahent pole 6
-                            if ((myView4.Count > 0) && (myView4[0]["khp_Nazwa6"].ToString().Length > 0))
+                            if ((myParamView.Count > 0) && (myParamView[0]["khp_Nazwa6"].ToString().Length > 0))
                             {
                                 sLine += myView.Table.Rows[i]["kh_Pole6"].ToString().Replace(":", "").Trim();
                             }
@@ -1238,7 +1238,7 @@ namespace Exp2PSS
                             }
                             break;
                         case 7: // 7 - kontrahent pole 7
-                            if ((myView4.Count > 0) && (myView4[0]["khp_Nazwa7"].ToString().Length > 0))
+                            if ((myParamView.Count > 0) && (myParamView[0]["khp_Nazwa7"].ToString().Length > 0))
                             {
                                 sLine += myView.Table.Rows[i]["kh_Pole7"].ToString().Replace(":", "").Trim();
                             }
@@ -1248,7 +1248,7 @@ namespace Exp2PSS
                             }
                             break;
                         case 8: // 8 - kontrahent pole 8
-                            if ((myView4.Count > 0) && (myView4[0]["khp_Nazwa8"].ToString().Length > 0))
+                            if ((myParamView.Count > 0) && (myParamView[0]["khp_Nazwa8"].ToString().Length > 0))
                             {
                                 sLine += myView.Table.Rows[i]["kh_Pole8"].ToString().Replace(":", "").Trim();
                             }
@@ -1405,7 +1405,7 @@ namespace Exp2PSS
         private void GetData()
         {
             System.Data.DataView myView = null;
-            System.Data.DataView myView2 = null;
+            System.Data.DataView myDocView = null;
             System.Windows.Forms.Cursor currentCursor = Cursor;
             object[] Values = null;
             string sSql = "";
@@ -1430,28 +1430,28 @@ namespace Exp2PSS
                 sSql = sSql + " AND (dok_DataWyst >= '" + this.m_dtDateFrom.ToString("yyyyMMdd") + "')";
                 sSql = sSql + " AND (dok_DataWyst <= '" + this.m_dtDateTo.ToString("yyyyMMdd") + "')";
             }
-            myView2 = DataInterface.GetDataView(this.m_Connection, sSql, new string[] { "w_IsSelect", "dok_DataWyst", "dok_NrPelny", "adrh_Nazwa", "dok_WartBrutto", "dok_Nr", "dok_Id" });
+            myDocView = DataInterface.GetDataView(this.m_Connection, sSql, new string[] { "w_IsSelect", "dok_DataWyst", "dok_NrPelny", "adrh_Nazwa", "dok_WartBrutto", "dok_Nr", "dok_Id" });
 
             Application.DoEvents();
             myView = this.GetTableStructure();
             myView.Table.Clear();
             myView.Table.BeginLoadData();
             this.myProgressBar.Minimum = 0;
-            this.myProgressBar.Maximum = myView2.Count;
+            this.myProgressBar.Maximum = myDocView.Count;
             this.myProgressBar.Value = this.myProgressBar.Minimum;
             this.myProgressBar.Visible = true;
-            for (i = 0; i < myView2.Count; i++)
+            for (i = 0; i < myDocView.Count; i++)
             {
                 Application.DoEvents();
                 this.myProgressBar.Value = i + 1;
                 Values = new object[myView.Table.Columns.Count];
-                Values[0] = myView2[i]["w_IsSelect"];
-                Values[1] = myView2[i]["dok_DataWyst"];
-                Values[2] = myView2[i]["dok_NrPelny"];
-                Values[3] = myView2[i]["adrh_Nazwa"];
-                Values[4] = myView2[i]["dok_WartBrutto"];
-                Values[5] = myView2[i]["dok_Nr"];
-                Values[6] = myView2[i]["dok_Id"];
+                Values[0] = myDocView[i]["w_IsSelect"];
+                Values[1] = myDocView[i]["dok_DataWyst"];
+                Values[2] = myDocView[i]["dok_NrPelny"];
+                Values[3] = myDocView[i]["adrh_Nazwa"];
+                Values[4] = myDocView[i]["dok_WartBrutto"];
+                Values[5] = myDocView[i]["dok_Nr"];
+                Values[6] = myDocView[i]["dok_Id"];
                 myView.Table.Rows.Add(Values);
             }
             myView.Table.EndLoadData();
