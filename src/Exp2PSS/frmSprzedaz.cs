@@ -856,9 +856,9 @@ namespace Exp2PSS
                     if (!Convert.IsDBNull(myDataReader.GetValue(0)))
                     {
                         sSkrotFirmy = myDataReader.GetValue(0).ToString();
-                        if (sSkrotFirmy.Length > m_MinColumnWidth)
+                        if (sSkrotFirmy.Length > 20)
                         {
-                            sSkrotFirmy = sSkrotFirmy.Substring(0, m_MinColumnWidth);
+                            sSkrotFirmy = sSkrotFirmy.Substring(0, 20);
                         }
                         sSkrotFirmy = sSkrotFirmy.Trim();
                     }
@@ -1740,7 +1740,7 @@ namespace Exp2PSS
         }
 
         /// <summary>
-        /// Metoda ustawia rodzaj dokumentu (FS - 2, FZ - 11)
+        /// Metoda ustawia rodzaj dokumentu (FS - 2, WZ - 11)
         /// </summary>
         private void SetDocType()
         {
@@ -1764,7 +1764,7 @@ namespace Exp2PSS
                         {
                             if (iValue == 2)
                             {
-                                this.m_DocType = 11; // fakury zakupu (FZ)
+                                this.m_DocType = 11; // wydania zewnętrzne (WZ)
                             }
                             else
                             {
