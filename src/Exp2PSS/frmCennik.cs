@@ -75,7 +75,6 @@ namespace Exp2PSS
             SqlCommand myCommand = null;
             SqlDataReader myReader = null;
             String strSQL = "";
-            Cursor myCursor = Cursor;
             RegistryKey myRegistryKey = null;
             String strPath = DataInterface.AppRegistryPath + "\\Cennik";
             int n = 0;
@@ -281,7 +280,6 @@ namespace Exp2PSS
                 strLine += l.ToString("#0.00").Replace(",", ".").Trim();
                 strLine += ":";
                 if (isData) strLine += dt.ToString("yyyyMMdd");
-                else strLine = strLine ?? "";
                 strLine += ":";
                 tw.WriteLine(strLine);
             }
@@ -654,7 +652,7 @@ namespace Exp2PSS
                     {
                         filtr = filtr + " AND ((w_IdGrupy = -1)";
                         for (int i = 0; i < strGroup.Length; i++)
-                            filtr = filtr + " OR (w_IdGrupy = " + strGroup[i].ToString().Trim() + ")";
+                            filtr = filtr + " OR (w_IdGrupy = " + strGroup[i].Trim() + ")";
                         filtr = filtr + ")";
                     }
                 }
@@ -672,7 +670,7 @@ namespace Exp2PSS
                     {
                         filtr = filtr + " AND ((w_IdCechy LIKE '<>')";
                         for (int i = 0; i < strFeature.Length; i++)
-                            filtr = filtr + " OR (w_IdCechy LIKE '%" + strFeature[i].ToString().Trim() + "%')";
+                            filtr = filtr + " OR (w_IdCechy LIKE '%" + strFeature[i].Trim() + "%')";
                         filtr = filtr + ")";
                     }
                 }
@@ -696,14 +694,14 @@ namespace Exp2PSS
         }
         private void SortList(object sender, EventArgs arg)
         {
-            if (sender.Equals((object)mnRosnaco))
+            if (sender.Equals(mnRosnaco))
             {
                 mnRosnaco.Checked = true;
                 mnMalejaco.Checked = false;
                 myResultGrid.SortAscent = true;
             }
             else
-                if (sender.Equals((object)mnMalejaco))
+                if (sender.Equals(mnMalejaco))
             {
                 mnRosnaco.Checked = false;
                 mnMalejaco.Checked = true;
@@ -817,7 +815,7 @@ namespace Exp2PSS
                 if (myRegistryKey != null)
                 {
                     myRegistryKey.SetValue("State", (int)WindowState);
-                    if ((int)WindowState == (int)FormWindowState.Normal)
+                    if (WindowState == FormWindowState.Normal)
                     {
                         myRegistryKey.SetValue("X", Left);
                         myRegistryKey.SetValue("Y", Top);

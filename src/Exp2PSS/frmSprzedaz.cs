@@ -516,7 +516,6 @@ namespace Exp2PSS
         private void FrmSprzedazLoad(object sender, System.EventArgs e)
         {
             Microsoft.Win32.RegistryKey key = null;
-            System.Windows.Forms.Cursor currentCursor = Cursor;
             string keyPath = DataInterface.AppRegistryPath + "\\ListaDokumentow";
             int iValue = 0;
 
@@ -1346,7 +1345,7 @@ namespace Exp2PSS
             {
                 this.myResultGrid.dataView[i]["w_IsSelect"] = 1;
             }
-            ((System.Windows.Forms.DataGrid)this.myResultGrid).Invalidate();
+            this.myResultGrid.Invalidate();
         }
 
         /// <summary>
@@ -1360,7 +1359,7 @@ namespace Exp2PSS
             {
                 this.myResultGrid.dataView.Table.Rows[i]["w_IsSelect"] = 0;
             }
-            ((System.Windows.Forms.DataGrid)this.myResultGrid).Invalidate();
+            this.myResultGrid.Invalidate();
         }
 
         /// <summary>
@@ -1809,7 +1808,7 @@ namespace Exp2PSS
             {
                 this.myResultGrid.dataView[this.myResultGrid.CurrentRowIndex]["w_IsSelect"] = 1;
             }
-            ((System.Windows.Forms.DataGrid)this.myResultGrid).Invalidate();
+            this.myResultGrid.Invalidate();
         }
 
         /// <summary>
