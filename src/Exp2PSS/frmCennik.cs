@@ -97,10 +97,10 @@ namespace Exp2PSS
                     tcmbGrupa.Items.Add(new ComboItem("> wybrane <", -1));
                     while (myReader.Read())
                     {
-                        int n2 = 0;
-                        int.TryParse(myReader.GetValue(0).ToString(), out n2);
-                        if (n2 == 0) continue;
-                        tcmbGrupa.Items.Add(new ComboItem(myReader.GetValue(1).ToString(), n2));
+                        int nId = 0;
+                        int.TryParse(myReader.GetValue(0).ToString(), out nId);
+                        if (nId == 0) continue;
+                        tcmbGrupa.Items.Add(new ComboItem(myReader.GetValue(1).ToString(), nId));
                     }
                     myReader.Close();
                     strSQL = "SELECT ctw_Id, ctw_Nazwa FROM sl_CechaTw";
@@ -111,10 +111,10 @@ namespace Exp2PSS
                     tcmbCecha.Items.Add(new ComboItem("> wybrane <", -1));
                     while (myReader.Read())
                     {
-                        int n2 = 0;
-                        int.TryParse(myReader.GetValue(0).ToString(), out n2);
-                        if (n2 == 0) continue;
-                        tcmbCecha.Items.Add(new ComboItem(myReader.GetValue(1).ToString(), n2));
+                        int nId = 0;
+                        int.TryParse(myReader.GetValue(0).ToString(), out nId);
+                        if (nId == 0) continue;
+                        tcmbCecha.Items.Add(new ComboItem(myReader.GetValue(1).ToString(), nId));
                     }
                     myReader.Close();
                 }
@@ -180,7 +180,7 @@ namespace Exp2PSS
             String strPath = "";
             String strLine = "";
             String str = "";
-            double l = 0;
+            double lCena = 0;
             int n = 0;
             bool isSelect = false;
             bool isData = false;
@@ -275,9 +275,9 @@ namespace Exp2PSS
                 strLine += ":";
                 strLine += myResultGrid.dataView[n]["w_Nazwa"].ToString().Replace(":", "").Trim();
                 strLine += ":";
-                l = 0;
-                double.TryParse(myResultGrid.dataView[n]["w_Cena"].ToString(), out l);
-                strLine += l.ToString("#0.00").Replace(",", ".").Trim();
+                lCena = 0;
+                double.TryParse(myResultGrid.dataView[n]["w_Cena"].ToString(), out lCena);
+                strLine += lCena.ToString("#0.00").Replace(",", ".").Trim();
                 strLine += ":";
                 if (isData) strLine += dt.ToString("yyyyMMdd");
                 strLine += ":";
