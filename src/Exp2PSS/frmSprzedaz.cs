@@ -875,10 +875,6 @@ namespace Exp2PSS
             }
             if (sSkrotFirmy.Length == 0)
             {
-                this.m_bProcessing = false;
-                this.lWait.Visible = false;
-                Cursor = currentCursor;
-                this.Refresh();
                 MessageBox.Show(this, "Nie ustawiono w parametrach zestawienia skrótu firmy.", "Brak parametru", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
